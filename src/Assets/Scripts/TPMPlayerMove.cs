@@ -1,0 +1,36 @@
+using UnityEngine;
+
+public class TPMPlayerMove : MonoBehaviour
+{
+    private CharacterController Controller;
+    public float Speed;
+    public Transform Cam;
+    // Start is called before the first frame update
+    void Start()
+    {
+        Controller = GetComponent<CharacterController>();
+    }
+
+    // Update is called once per frame
+    void Update()
+    {
+        float verticalMove = Input.GetAxis("Horizontal") * Speed * Time.deltaTime;
+        float horizontalMove = Input.GetAxis("Vertical") * Speed * Time.deltaTime;
+
+        Vector3 camD = Cam.right * verticalMove + Cam.forward * horizontalMove;
+        camD.y = 0;
+
+        Controller.Move(camD);
+
+        if(camD.magnitude != 0)
+        {
+            transform.Rotate(Vector3.up * Input.GetAxis("Mouse X") * Cam.GetComponent<TPMCameraMove>().sensivity * Time.deltaTime);
+
+            Quaternion camRotation = Cam.rotation;
+            camRotation.x = 0;
+            camRotation.z = 0;
+
+            transform.rotation = Quaternion.Lerp(transform.rotation, camRotation, 0.1f);
+        }
+    }
+}
