@@ -19,14 +19,30 @@ namespace UnityEngine
         internal static List<GameObject> objects = new List<GameObject>();
         internal static string scene, nextScene;
         static bool building;
+        static List<(string key, string was, string now)> said = new List<(string, string, string)>();
 
-        // What a player would see and hear, one line a change
+        // What a player would see and hear, said at the frame's end: one line a change, none for a value set back
+        internal static void Say(string key, string was, string now)
+        {
+            if(building)
+            {
+                return;
+            }
+            int i = said.FindIndex(s => s.key == key);
+            if(i < 0)
+            {
+                said.Add((key, was, now));
+            }
+            else
+            {
+                said[i] = (key, said[i].was, now);
+            }
+        }
+
+        // An action, such as a sound played, is said whatever came before
         internal static void Say(string line)
         {
-            if(!building)
-            {
-                Console.WriteLine(line);
-            }
+            Say(line, null, "");
         }
 
         public static void Load(string name)
@@ -34,6 +50,7 @@ namespace UnityEngine
             Console.WriteLine("scene " + name);
             scene = name;
             nextScene = null;
+            said.Clear();
             if(buildScene != null)
             {
                 objects.Clear();
@@ -60,6 +77,11 @@ namespace UnityEngine
             }
             lastKeys = new HashSet<KeyCode>(keys);
             mouseX = mouseY = 0;
+            foreach(var (key, was, now) in said.Where(s => s.now != s.was))
+            {
+                Console.WriteLine(key + now);
+            }
+            said.Clear();
             if(nextScene != null)
             {
                 Load(nextScene);
@@ -176,10 +198,7 @@ namespace UnityEngine
 
         public void SetActive(bool value)
         {
-            if(value != activeSelf)
-            {
-                Engine.Say(name + (value ? " shown" : " hidden"));
-            }
+            Engine.Say(name, Shown(activeSelf), Shown(value));
             activeSelf = value;
         }
 
@@ -191,6 +210,8 @@ namespace UnityEngine
         }
 
         public T GetComponent<T>() => components.OfType<T>().FirstOrDefault();
+
+        static string Shown(bool active) => active ? " shown" : " hidden";
 
         public static GameObject Find(string name) => Engine.objects.Find(o => o.activeSelf && o.name == name);
     }
@@ -211,10 +232,7 @@ namespace UnityEngine
             get => on;
             set
             {
-                if(value != on)
-                {
-                    Engine.Say($"{GetType().Name} on {gameObject.name} " + (value ? "enabled" : "disabled"));
-                }
+                Engine.Say($"{GetType().Name} on {gameObject.name}", on ? " enabled" : " disabled", value ? " enabled" : " disabled");
                 on = value;
             }
         }
@@ -389,10 +407,7 @@ namespace UnityEngine.UI
             get => shown;
             set
             {
-                if(value != shown)
-                {
-                    Engine.Say($"{gameObject.name} text: {value}");
-                }
+                Engine.Say(gameObject.name + " text: ", shown, value);
                 shown = value;
             }
         }
@@ -407,10 +422,7 @@ namespace UnityEngine.UI
             get => shown;
             set
             {
-                if(value != shown)
-                {
-                    Engine.Say($"{gameObject.name} texture: {value?.name}");
-                }
+                Engine.Say(gameObject.name + " texture: ", shown?.name, value?.name);
                 shown = value;
             }
         }
