@@ -33,51 +33,44 @@ public static class Game
         string before = Where();
         string[] words = line.Split(' ');
         string rest = line.Substring(words[0].Length).Trim();
-        try
+        switch(words[0])
         {
-            switch(words[0])
-            {
-                case "press":
-                    Hold(rest, Time.deltaTime);
+            case "press":
+                Hold(rest, Time.deltaTime);
+                break;
+            case "hold":
+                Hold(words[1], float.Parse(words[2]));
+                break;
+            case "mouse":
+                Engine.mouseX = float.Parse(words[1]);
+                Engine.mouseY = float.Parse(words[2]);
+                Engine.Frame();
+                break;
+            case "click":
+                GameObject clicked = GameObject.Find(rest);
+                if(clicked == null)
+                {
+                    Console.WriteLine("no active object " + rest);
                     break;
-                case "hold":
-                    Hold(words[1], float.Parse(words[2]));
+                }
+                Engine.Click(clicked);
+                Engine.Frame();
+                break;
+            case "button":
+                if(!buttons.TryGetValue(rest, out var button) || !button.panel.activeSelf)
+                {
+                    Console.WriteLine("no button " + rest + " showing");
                     break;
-                case "mouse":
-                    Engine.mouseX = float.Parse(words[1]);
-                    Engine.mouseY = float.Parse(words[2]);
-                    Engine.Frame();
-                    break;
-                case "click":
-                    GameObject clicked = GameObject.Find(rest);
-                    if(clicked == null)
-                    {
-                        Console.WriteLine("no active object " + rest);
-                        break;
-                    }
-                    Engine.Click(clicked);
-                    Engine.Frame();
-                    break;
-                case "button":
-                    if(!buttons.TryGetValue(rest, out var button) || !button.panel.activeSelf)
-                    {
-                        Console.WriteLine("no button " + rest + " showing");
-                        break;
-                    }
-                    button.click();
-                    Engine.Frame();
-                    break;
-                case "wait":
-                    Wait(float.Parse(rest));
-                    break;
-                default:
-                    Console.WriteLine("unknown command: " + line);
-                    break;
-            }
-        }
-        catch(Exception e) when(e is FormatException || e is IndexOutOfRangeException)
-        {
-            Console.WriteLine("cannot read: " + line);
+                }
+                button.click();
+                Engine.Frame();
+                break;
+            case "wait":
+                Wait(float.Parse(rest));
+                break;
+            default:
+                Console.WriteLine("unknown command: " + line);
+                break;
         }
         string after = Where();
         if(after != null && after != before)
@@ -88,7 +81,7 @@ public static class Game
 
     static void Hold(string key, float seconds)
     {
-        if(!Enum.TryParse(key, out KeyCode code) || !Enum.IsDefined(code))
+        if(!Enum.TryParse(key, out KeyCode code))
         {
             Console.WriteLine("unknown key " + key);
             return;
@@ -120,6 +113,15 @@ public static class Game
         o.transform.position = new Vector3(x, 0, z);
         o.SetActive(shown);
         return o;
+    }
+
+    // A person a few units from the Detective whose click opens its hidden panel
+    static GameObject Person(string name, float x, string panel, GameObject detective)
+    {
+        StartConversation start = Place(name, true, x, 2).AddComponent<StartConversation>();
+        start.panel = Place(panel, false);
+        start.playerController = detective;
+        return start.panel;
     }
 
     static void Build(string scene)
@@ -192,10 +194,7 @@ public static class Game
             // To the Detective's left, nearer than the camera's distance
             Place("Wall", true, -5).AddComponent<Collider>().size = new Vector3(1, 10, 30);
 
-            GameObject talk1 = Place("Talk1", false), talk2 = Place("Talk2", false);
-            StartConversation witness = Place("Witness", true, 4, 2).AddComponent<StartConversation>();
-            witness.panel = talk1;
-            witness.playerController = detective;
+            GameObject talk1 = Person("Witness", 4, "Talk1", detective), talk2 = Place("Talk2", false);
             MoveBetweenConversations next = talk1.AddComponent<MoveBetweenConversations>();
             next.thisPanel = talk1;
             next.nextPanel = talk2;
@@ -207,7 +206,7 @@ public static class Game
             end.audioClip = new AudioClip { name = "Clue" };
             end.audioListener = audio;
 
-            ObjectPickUp glass = Place("MagnifyingGlass", true, -2, 4).AddComponent<ObjectPickUp>();
+            ObjectPickUp glass = Place("MagnifyingGlass").AddComponent<ObjectPickUp>();
             glass.characterOldVersion = model;
             glass.characterNewVersion = withGlass;
             glass.foundItSound = new AudioClip { name = "FoundIt" };
@@ -232,18 +231,12 @@ public static class Game
         cutscene.audioClip = new AudioClip { name = "CutsceneMusic" };
         cutscene.audioListener = audio;
 
-        GameObject talk3 = Place("Talk3", false), talk4 = Place("Talk4", false), note = Place("Note", false);
-        StartConversation suspect = Place("Suspect", true, 4, 2).AddComponent<StartConversation>();
-        suspect.panel = talk3;
-        suspect.playerController = detective;
+        GameObject talk3 = Person("Suspect", 4, "Talk3", detective), talk4 = Person("Butler", -4, "Talk4", detective), note = Place("Note", false);
         EndConversation bye = talk3.AddComponent<EndConversation>();
         bye.thisPanel = talk3;
         bye.playerController = detective;
         bye.audioClip = new AudioClip { name = "Goodbye" };
         bye.audioListener = audio;
-        StartConversation butler = Place("Butler", true, -4, 2).AddComponent<StartConversation>();
-        butler.panel = talk4;
-        butler.playerController = detective;
         EndConversationWithNote withNote = talk4.AddComponent<EndConversationWithNote>();
         withNote.thisPanel = talk4;
         withNote.note = note;
