@@ -14,10 +14,10 @@ public class TPMPlayerMove : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
-        float verticalMove = Input.GetAxis("Horizontal") * Speed * Time.deltaTime;
-        float horizontalMove = Input.GetAxis("Vertical") * Speed * Time.deltaTime;
+        float horizontalMove = Input.GetAxis("Horizontal") * Speed * Time.deltaTime;
+        float verticalMove = Input.GetAxis("Vertical") * Speed * Time.deltaTime;
 
-        Vector3 camD = Cam.right * verticalMove + Cam.forward * horizontalMove;
+        Vector3 camD = Cam.right * horizontalMove + Cam.forward * verticalMove;
         camD.y = 0;
 
         Controller.Move(camD);
